@@ -1,0 +1,7 @@
+namespace QuavaRex.ProServer
+{
+    public static class ProServerContext
+    {
+        public static string EnderecoProServer { get; set; }
+    }
+}
