@@ -40,7 +40,7 @@ namespace QuavaRex.Controller
         /// </summary>
         void SelecionouOpcaoTela(OpcaoTelaAltStatusDto opcao)
         {
-            if(opcao.TipoOpcao == TipoOpcaoTelaAltStatus.AlterarStatus){
+            if(opcao.TipoOpcao == TipoOpcaoTelaAltStatus.AlteracaoStatus){
                 AlterarStatusPedido(opcao);
                 return;
             }

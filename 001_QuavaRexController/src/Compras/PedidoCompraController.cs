@@ -39,11 +39,11 @@ namespace QuavaRex.Controller.Compras
         /// </summary>
         private void SelecionouOpcaoTela(OpcaoTelaAltStatusCompraDto opcao)
         {
-            if (opcao.TipoOpcao == TipoOpcaoTelaAltStatusCompra.Alterar_Status)
+            if (opcao.TipoOpcao == TipoOpcaoTelaAltStatusCompra.AlteracaoStatus)
             {
                 AlterarStatusPedidoCompra(opcao);
             }
-            else if (opcao.TipoOpcao == TipoOpcaoTelaAltStatusCompra.Impressao_Pdf)
+            else if (opcao.TipoOpcao == TipoOpcaoTelaAltStatusCompra.ImprimirPedido)
             {
                 ImprimirPedidoCompraPdf();
             }

@@ -1,0 +1,9 @@
+namespace QuavaRex.View
+{
+    /// <summary>
+    /// Status history of a sales order.
+    /// </summary>
+    public interface IHistoricoStatusPedidoView
+    {
+    }
+}

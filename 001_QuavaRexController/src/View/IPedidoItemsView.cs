@@ -1,0 +1,9 @@
+namespace QuavaRex.View
+{
+    /// <summary>
+    /// Items of a sales order.
+    /// </summary>
+    public interface IPedidoItemsView
+    {
+    }
+}
