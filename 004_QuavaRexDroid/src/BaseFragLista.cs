@@ -12,7 +12,7 @@ namespace QuavaRexDroid
     /// Base list screen. It creates its controller, hooks up pull-to-refresh and builds the adapter
     /// from the delegates the controller fills in.
     /// </summary>
-    public abstract class BaseFragLista<T, CONTROLLER> : FragmentNavegador, IListaView<T>, SwipeRefreshLayout.IOnRefreshListener
+    public abstract class BaseFragLista<T, CONTROLLER> : FragmentNavegador, IListaView<T>, SwipeRefreshLayout.IOnRefreshListener, IBaseFragLista
         where CONTROLLER : IListaController<T>, new()    
     {
         protected CONTROLLER ListaController;
@@ -113,6 +113,20 @@ namespace QuavaRexDroid
 
         public void ShowLoading()
         {
+        }
+
+        public void Search(string newText)
+        {
+            // An empty text cancels the search, which reloads the whole list.
+            if (string.IsNullOrEmpty(newText))
+                ActionCancelSearch?.Invoke();
+            else
+                ActionSearch?.Invoke(newText);
+        }
+
+        public void RecarregarRegistros()
+        {
+            ActionRefresh?.Invoke();
         }
     }
 }

@@ -47,7 +47,7 @@ namespace QuavaRexDroid
         {
             // The keyboard is hidden first so it does not cover the progress bar or a dialog that
             // follows.
-            UtilInterface.CloseTeclado(Context, txtObs);
+            DialogBuilder.CloseTeclado(Context, txtObs);
 
             ActionSalvar?.Invoke();
         }

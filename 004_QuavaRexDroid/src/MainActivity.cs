@@ -100,6 +100,14 @@ namespace QuavaRexDroid
             Title = title;
         }
 
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            MenuInflater.Inflate(Resource.Menu.menu_main, menu);
+            var searchView = (Android.Support.V7.Widget.SearchView)menu.FindItem(Resource.Id.action_search).ActionView;
+            searchView.QueryTextChange += (sender, e) => (CurrentNavegador?.CurrentFragment as IBaseFragLista)?.Search(e.NewText);
+            return true;
+        }
+
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Android.Content.PM.Permission[] grantResults)
         {
             // Passes permission results on to Xamarin.Essentials so its pending permission

@@ -101,6 +101,8 @@ namespace QuavaRexDroid
                     transaction.Replace(IdContainer, frag);
 
                 transaction.Commit();
+                if (frag != null)
+                    OnCurrentFragmentChanged?.Invoke(this, frag);
                 return true;
             }
             else return false;

@@ -34,7 +34,7 @@ namespace QuavaRexDroid.Telas
             txtRefPro.Text = obj.RefPro;
             txtNomePro.Text = obj.NomePro;
             txtVlrUni.Text = obj.VlrUni.ToString("C2");
-            txtQtPro.Text = obj.QtPro.ToString("C2");
+            txtQtPro.Text = obj.QtPro.ToString("N2");
             // The total is worked out here and not read from the dto. For example, a unit value of
             // 2.50 with quantity 4 shows 10.00.
             txtVlrTot.Text = (obj.VlrUni * obj.QtPro).ToString("C2");

@@ -34,7 +34,7 @@ namespace QuavaRexDroid.Compras.ViewHolder
             txtRefPro.Text = obj.RefPro;
             txtNomePro.Text = obj.NomePro;
             txtVlrUni.Text = obj.VlrUni.ToString("C2");
-            txtQtPro.Text = obj.QtPro.ToString("C2");
+            txtQtPro.Text = obj.QtPro.ToString("N2");
             // The total is computed as unit value times quantity. For example, 3.00 × 2 shows
             // 6.00.
             txtVlrTot.Text = (obj.VlrUni * obj.QtPro).ToString("C2");
