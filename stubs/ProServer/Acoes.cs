@@ -1,3 +1,4 @@
+// Part of the order server stand-in: the module/action pairs of the app's client, done on the database.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

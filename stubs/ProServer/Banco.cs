@@ -1,3 +1,4 @@
+// Part of the order server stand-in: its SQLite database, created from schema.sql and the seed.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,3 +1,4 @@
+// Part of the order server stand-in: the order printed as a PDF (PdfSharpCore).
 using System;
 using System.Globalization;
 using System.IO;
