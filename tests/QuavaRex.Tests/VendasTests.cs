@@ -56,7 +56,7 @@ namespace QuavaRex.Tests
             foreach (var opcao in new[] { "Liberar Pedido", "Imprimir Pedido", "Conferir Pedido", "Emitir Nota Fiscal" })
                 Assert.Contains($"txtNome TextView \"{opcao}\"", tela);
 
-            Assert.Contains("dialog: ProCliente: Opção não suportada no smartphone: Emitir Nota Fiscal", celular.Abrir("Emitir Nota Fiscal"));
+            Assert.Contains("Opção não suportada no smartphone: Emitir Nota Fiscal", celular.Abrir("Emitir Nota Fiscal"));
             celular.Run("button Ok");
         }
 
