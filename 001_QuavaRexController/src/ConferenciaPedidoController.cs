@@ -129,19 +129,22 @@ namespace QuavaRex.Controller
                     if(itemConferir == null){
                         throw new Exception("Código não encontrado no pedido: " + codpro);
                     }
-                    var itemConferido = Conferencia.Conferidos.FirstOrDefault(p=>p.CodPro == itemConferir.CodPro);
-                    // First check of an item creates its entry at zero; the entry stays even if
-                    // the quantity check below rejects the amount.
-                    if(itemConferido == null){
-                        itemConferido = new ItemConferidoDto { CodPro = itemConferir.CodPro, QtPro = decimal.Zero };
-                        Conferencia.Conferidos.Add(itemConferido);
+                    // Checks that run at once, such as quick scans, add to Conferidos one at a time.
+                    lock (Conferencia.Conferidos) {
+                        var itemConferido = Conferencia.Conferidos.FirstOrDefault(p=>p.CodPro == itemConferir.CodPro);
+                        // First check of an item creates its entry at zero; the entry stays even if
+                        // the quantity check below rejects the amount.
+                        if(itemConferido == null){
+                            itemConferido = new ItemConferidoDto { CodPro = itemConferir.CodPro, QtPro = decimal.Zero };
+                            Conferencia.Conferidos.Add(itemConferido);
+                        }
+                        // Running total may equal the ordered quantity but not exceed it. Example:
+                        // ordered 10, checked 8, adding 3 is rejected.
+                        if(itemConferir.QtPro < itemConferido.QtPro + qtpro) {
+                            throw new Exception("A quantidade informada ultrapassa a quantidade do pedido!");
+                        }
+                        itemConferido.QtPro = itemConferido.QtPro + qtpro;
                     }
-                    // Running total may equal the ordered quantity but not exceed it. Example:
-                    // ordered 10, checked 8, adding 3 is rejected.
-                    if(itemConferir.QtPro < itemConferido.QtPro + qtpro) {
-                        throw new Exception("A quantidade informada ultrapassa a quantidade do pedido!");
-                    }
-                    itemConferido.QtPro = itemConferido.QtPro + qtpro;
                     var pos = Conferencia.Items.IndexOf(itemConferir);
                     result.Sucesso(pos);
                 }

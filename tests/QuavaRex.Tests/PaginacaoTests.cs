@@ -12,12 +12,19 @@ namespace QuavaRex.Tests
         {
             public int Total;
             public List<int> Pedidas = new List<int>();
+            public ManualResetEventSlim Comecou = new ManualResetEventSlim(), Retida = new ManualResetEventSlim();
 
             public override IList<string> GetPage(int pagina)
             {
+                var filtro = Filtro;
                 Pedidas.Add(pagina);
+                if (filtro == "antiga")
+                {
+                    Comecou.Set();
+                    Retida.Wait();
+                }
                 return Enumerable.Range(pagina * ItensPorPagina, ItensPorPagina)
-                    .Where(i => i < Total).Select(i => $"n{i}").ToList();
+                    .Where(i => i < Total).Select(i => $"{(filtro == "antiga" ? "a" : "n")}{i}").ToList();
             }
         }
 
@@ -49,6 +56,22 @@ namespace QuavaRex.Tests
             fonte.CheckLoadMore(6);
             Thread.Sleep(100);
             Assert.Equal(new[] { 0, 1 }, fonte.Pedidas);
+        }
+
+        [Fact]
+        public void NovaPesquisaDescartaAPaginaDaAnteriorQueAindaCarrega()
+        {
+            var fonte = new Numeros { Total = 5, ItensPorPagina = 2 };
+            fonte.Pesquisar("antiga");
+            Assert.True(fonte.Comecou.Wait(5000));
+            Carregar(fonte, 2, () => fonte.Pesquisar("nova"));
+            fonte.Retida.Set();
+            Thread.Sleep(100);
+            Assert.Equal(new[] { "n0", "n1", null }, Enumerable.Range(0, fonte.Count).Select(i => fonte[i]));
+
+            Carregar(fonte, 1, () => fonte.CheckLoadMore(2));
+            Assert.Equal(new[] { "n0", "n1", "n2", "n3", null }, Enumerable.Range(0, fonte.Count).Select(i => fonte[i]));
+            Assert.Equal(new[] { 0, 0, 1 }, fonte.Pedidas);
         }
     }
 }

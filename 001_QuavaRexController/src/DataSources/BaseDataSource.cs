@@ -17,6 +17,7 @@ namespace QuavaRex.Controller.DataSources
         bool fimDosDados         = false;
         bool loadingData         = false;
         int itensPorPagina       = 50;
+        int pesquisa             = 0;
         IList<T> itensSource     = new List<T>();
 
         public BaseDataSource() {
@@ -140,6 +141,7 @@ namespace QuavaRex.Controller.DataSources
         async void GetNewPage()
         {
             DoLoading();
+            var pesquisaPedida = pesquisa;
             var result = await Task.Run(()=>
             {
                 var result = new ResultTask<IList<T>>();
@@ -147,9 +149,6 @@ namespace QuavaRex.Controller.DataSources
                 {
                     var page = GetPage(pagina);
                     result.Sucesso(page);
-                    // The page number advances only after GetPage returns, so a failed page is
-                    // requested again by the next search.
-                    pagina++;                    
                 }
                 catch(Exception ex)
                 {
@@ -158,6 +157,14 @@ namespace QuavaRex.Controller.DataSources
                 return result;
             });
 
+            // A Pesquisar started meanwhile owns the list and the page number; this page is the old
+            // filter's and is dropped.
+            if (pesquisaPedida != pesquisa)
+                return;
+            // The page number advances only after GetPage returns, so a failed page is
+            // requested again by the next search.
+            if (result.IsSucesso)
+                pagina++;
             DoLoaded(result.Tag);
             if(!result.IsSucesso)
                 DoError(result.ErrorMsg);
@@ -170,6 +177,7 @@ namespace QuavaRex.Controller.DataSources
         public void Pesquisar(string text)
         {
             Filtro = text;
+            pesquisa++;
             pagina = 0;
             itensSource.Clear();
             OnLoaded?.Invoke();
