@@ -1,5 +1,5 @@
 // Stand-in for the order server (ProServer): serves the DataSnap request that the app's client
-// (002_QuavaRexProServer) sends, doing each module/action for real on a SQLite database.
+// (QuavaRex.ProServer) sends, doing each module/action for real on a SQLite database.
 using System;
 using System.IO;
 using System.Text;
