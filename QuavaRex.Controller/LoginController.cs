@@ -60,7 +60,7 @@ namespace QuavaRex.Controller
 
             if(result.IsSucesso)
             {
-                loginView.LoginSucess();
+                loginView.LoginSuccess();
             }
             else
             {

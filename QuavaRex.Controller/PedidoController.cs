@@ -116,7 +116,7 @@ namespace QuavaRex.Controller
 
         void ActionItemsInvoked()
         {
-            telaNavigation.CriarPeddoItensView(pedido);
+            telaNavigation.CriarPedidoItensView(pedido);
         }        
     }
 }

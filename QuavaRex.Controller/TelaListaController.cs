@@ -6,20 +6,20 @@ using QuavaRex.View;
 namespace QuavaRex.Controller
 {
     /// <summary>
-    /// List of status screens; AtachNavigator must be called before any item is clicked.
+    /// List of status screens; AttachNavigator must be called before any item is clicked.
     /// </summary>
     public class TelaListaController : ListaController<TelaAltStatusDto, TelasDataSource>
     {
         ITelaNavigation telaNavigation;
         IListaPedidoView pedidoListaView;
 
-        public void AtachNavigator(ITelaNavigation navigation)
+        public void AttachNavigator(ITelaNavigation navigation)
         {
             telaNavigation = navigation;
-            OnItemClick = SelecinouTela;
+            OnItemClick = SelecionouTela;
         }
 
-        void SelecinouTela(TelaAltStatusDto tela)
+        void SelecionouTela(TelaAltStatusDto tela)
         {
             pedidoListaView = telaNavigation.CriarPedidoListaView(tela);
             pedidoListaView.ResultadoBusca = SelecionouPedido;            

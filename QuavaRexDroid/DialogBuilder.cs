@@ -83,9 +83,9 @@ namespace QuavaRexDroid
 
             notification.Defaults = NotificationDefaults.All;
 
-            var barulho = (NotificationManager)context.GetSystemService(global::Android.Content.Context.NotificationService);
+            var notificationManager = (NotificationManager)context.GetSystemService(global::Android.Content.Context.NotificationService);
             // The fixed id 1 makes each new notification replace the previous one.
-            barulho.Notify(1, notification);
+            notificationManager.Notify(1, notification);
         }
     }
 }

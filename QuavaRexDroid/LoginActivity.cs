@@ -72,7 +72,7 @@ namespace QuavaRexDroid
             pass = txtSenha.Text;
         }
 
-        public void LoginSucess()
+        public void LoginSuccess()
         {
             StartActivity(typeof(MainActivity));
             Finish();

@@ -13,12 +13,12 @@ namespace QuavaRex.Controller.Compras
         /// Must be called before any item click, since selecting a screen uses the navigator stored
         /// here.
         /// </summary>
-        public void AtachNavigator(ITelaCompraNavigation navigation)
+        public void AttachNavigator(ITelaCompraNavigation navigation)
         {
             this.telaCompraNavigation = navigation;
-            this.OnItemClick = SelecinouTela;
+            this.OnItemClick = SelecionouTela;
         }
-        private void SelecinouTela(TelaAltStatusDto tela)
+        private void SelecionouTela(TelaAltStatusDto tela)
         {
             // Each selected screen replaces the stored order list view; later order selections use
             // the latest one.

@@ -82,7 +82,7 @@ namespace QuavaRex.Controller.DataSources
         /// Drops the placeholder only if the last entry is null; for value types default(T) is not
         /// null and stays.
         /// </summary>
-        public void RemoteLastItemNull()
+        public void RemoveLastItemNull()
         {
             int orig = itensSource.Count;
             if(orig == 0)
@@ -99,7 +99,7 @@ namespace QuavaRex.Controller.DataSources
         {
             int pos = -1;
             try {
-                RemoteLastItemNull();
+                RemoveLastItemNull();
                 if(items == null)
                     return ;
 

@@ -12,7 +12,7 @@ namespace QuavaRex.View
         void ShowProgress();
         void HideProgress();
         void ObterDadosLogin(out string server, out string user, out string pass);
-        void LoginSucess();
+        void LoginSuccess();
         void ServerError(string msg);
         void InvalidUsername();
         void InvalidPassword();

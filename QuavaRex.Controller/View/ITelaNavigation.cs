@@ -11,7 +11,7 @@ namespace QuavaRex.View
         IConferenciaPedidoView CriarConferenciaPedidoView(PedidoListaDto pedido);
         IHistoricoStatusPedidoView CriarHistoricoStatusView(PedidoListaDto pedido);
         IObservacoesView CriarObservacoesView(string titulo, string obs);
-        IPedidoItemsView CriarPeddoItensView(PedidoListaDto pedido);
+        IPedidoItemsView CriarPedidoItensView(PedidoListaDto pedido);
         IListaPedidoView CriarPedidoListaView(TelaAltStatusDto tela);
         IPedidoView CriarPedidoView();
     }

@@ -18,7 +18,7 @@ namespace QuavaRexDroid.Compras
         protected override BaseAdapterLista<TelaAltStatusDto> CreateAdapter(Func<int> funcCount, Func<int, TelaAltStatusDto> funcGetItem,
             Action<TelaAltStatusDto> actionItemClick)
         {
-            return new TelaCompraApdater(funcCount, FuncGetItem, actionItemClick);
+            return new TelaCompraAdapter(funcCount, FuncGetItem, actionItemClick);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace QuavaRexDroid.Compras
             var view = base.OnCreateView(inflater, container, savedInstanceState);
             if (TelaCompraNavigation != null)
             {
-                ListaController.AtachNavigator(TelaCompraNavigation);
+                ListaController.AttachNavigator(TelaCompraNavigation);
             }
             return view;
         }

@@ -62,7 +62,7 @@ namespace QuavaRexDroid.Compras
             // Tela has to be set on this fragment before its view is created, otherwise the
             // options fragment receives null.
             frag.Tela = Tela;
-            frag.ResultadoBusca = fragOpcoesTelaSeleciouOpcao;
+            frag.ResultadoBusca = fragOpcoesTelaSelecionouOpcao;
 
             txtMsg = view.FindViewById<TextView>(Resource.Id.txtMsg);
             pnlDados = view.FindViewById<LinearLayout>(Resource.Id.pnlDados);
@@ -90,7 +90,7 @@ namespace QuavaRexDroid.Compras
         /// Forwards the chosen option to ActionSelecionouOpcaoTela, if one is set, and returns
         /// false to the caller.
         /// </summary>
-        private bool fragOpcoesTelaSeleciouOpcao(OpcaoTelaAltStatusCompraDto opcao)
+        private bool fragOpcoesTelaSelecionouOpcao(OpcaoTelaAltStatusCompraDto opcao)
         {
             ActionSelecionouOpcaoTela?.Invoke(opcao);
             return false;

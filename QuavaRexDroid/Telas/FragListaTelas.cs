@@ -25,7 +25,7 @@ namespace QuavaRexDroid.Telas
             var view = base.OnCreateView(inflater, container, savedInstanceState);
             if (TelaNavigation != null)
             {
-                ListaController.AtachNavigator(TelaNavigation);
+                ListaController.AttachNavigator(TelaNavigation);
             }
             return view;
         }

@@ -63,7 +63,7 @@ namespace QuavaRexDroid.Telas
         /// <summary>
         /// Opens the item list for the given order.
         /// </summary>
-        public IPedidoItemsView CriarPeddoItensView(PedidoListaDto pedido)
+        public IPedidoItemsView CriarPedidoItensView(PedidoListaDto pedido)
         {
             var frag = new FragItensPedido();
             frag.Pedido = pedido;

@@ -16,10 +16,10 @@ namespace QuavaRexDroid.Compras.Adapter
     /// Adapter for status-change screens; data comes from the caller's delegates rather than a
     /// stored list.
     /// </summary>
-    class TelaCompraApdater : BaseAdapterLista<TelaAltStatusDto>
+    class TelaCompraAdapter : BaseAdapterLista<TelaAltStatusDto>
     {
 
-        public TelaCompraApdater(Func<int> funcCount, Func<int, TelaAltStatusDto> funcGetItem, Action<TelaAltStatusDto> actionItemClick)
+        public TelaCompraAdapter(Func<int> funcCount, Func<int, TelaAltStatusDto> funcGetItem, Action<TelaAltStatusDto> actionItemClick)
            : base(funcCount, funcGetItem, actionItemClick)
         {
 
