@@ -18,7 +18,7 @@ namespace QuavaRex.Controller
         
         PedidoListaDto pedido;
         TelaAltStatusDto tela;
-        QuavaRex.View.IPedidoView pedidoView;
+        IPedidoView pedidoView;
         ITelaNavigation telaNavigation;
 
         public PedidoController(TelaAltStatusDto tela, PedidoListaDto pedido, ITelaNavigation telaNavigation)

@@ -9,9 +9,9 @@ namespace QuavaRex.IOC
         private static IUnityContainer _Container;
 		private static Action<IUnityContainer> _ActionInitialize;
 
-		public static void Initialize(Action<IUnityContainer> a)
+		public static void Initialize(Action<IUnityContainer> actionInitialize)
 		{
-			_ActionInitialize = a;
+			_ActionInitialize = actionInitialize;
 		}
 
 		public static T GetInstance<T>()

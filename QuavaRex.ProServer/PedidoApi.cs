@@ -44,7 +44,7 @@ namespace QuavaRex.ProServer
             paramDto.Obs = obs;
 
             var req = CreateRequest("pedidos", "alterarstatuspedido", paramDto);
-            var ret = ObterDados(req);
+            ObterDados(req);
         }
 
         public string ObterImpressaoPedidoPdf(PedidoListaDto pedido)
@@ -66,7 +66,7 @@ namespace QuavaRex.ProServer
         public void SalvarConferenciaPedido(SalvarConferenciaPedidoParamDto conf)
         {
             var req = CreateRequest("pedidos", "salvarconferenciapedido", conf);
-            var ret = ObterDados(req);
+            ObterDados(req);
         }
     }
 }

@@ -54,7 +54,7 @@ namespace QuavaRex.ProServer
             paramDto.Obs = observacoes;
 
             var req = CreateRequest("pedidocompra", "alterarstatuspedidocompra", paramDto);
-            var ret = ObterDados(req);
+            ObterDados(req);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace QuavaRex.ProServer
             if (!url.EndsWith("/"))
                 url += "/";
 
-            url = $"{url}{"datasnap/rest/TdmProAtendimento/RequisicaoZipNew"}";
+            url += "datasnap/rest/TdmProAtendimento/RequisicaoZipNew";
             HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
             request.Method = "POST";
             request.ContentType = "application/json";

@@ -8,11 +8,11 @@ namespace QuavaRexDroid
     {
         public static void Configurar(Android.Content.Context context)
         {
-            QuavaRex.IOC.IocContainer.Initialize(a =>
+            QuavaRex.IOC.IocContainer.Initialize(container =>
             {
-                a.RegisterInstance<QuavaRex.Common.IContextoApp>(new ContextoApp(context));
+                container.RegisterInstance<QuavaRex.Common.IContextoApp>(new ContextoApp(context));
                 // A factory, so every resolution builds a new DroidFileShare.
-                a.RegisterFactory<QuavaRex.Common.IFileShare>(p => new QuavaRexDroid.Util.DroidFileShare(context));
+                container.RegisterFactory<QuavaRex.Common.IFileShare>(p => new QuavaRexDroid.Util.DroidFileShare(context));
             });
         }
     }

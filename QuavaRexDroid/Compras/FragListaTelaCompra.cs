@@ -18,7 +18,7 @@ namespace QuavaRexDroid.Compras
         protected override BaseAdapterLista<TelaAltStatusDto> CreateAdapter(Func<int> funcCount, Func<int, TelaAltStatusDto> funcGetItem,
             Action<TelaAltStatusDto> actionItemClick)
         {
-            return new TelaCompraAdapter(funcCount, FuncGetItem, actionItemClick);
+            return new TelaCompraAdapter(funcCount, funcGetItem, actionItemClick);
         }
 
         /// <summary>
